@@ -35,11 +35,15 @@ while ((line = Console.ReadLine()) != null) {
 	object[] clickArgs = words.Skip(2).Select(Parse).ToArray();
 	MonoBehaviour script = GameObject.Find(words[0])?.GetComponent<MonoBehaviour>();
 	MethodInfo method = script?.GetType().GetMethods().FirstOrDefault(m => m.Name == words[1] && m.GetParameters().Length == clickArgs.Length);
+	if (method == null) {
+		Debug.LogError("no script on " + words[0] + " has " + words[1] + " with " + clickArgs.Length + " args");
+		continue;
+	}
 	try {
 		method.Invoke(script, clickArgs.Select((arg, i) => Convert.ChangeType(arg, method.GetParameters()[i].ParameterType)).ToArray());
 	}
 	catch (Exception e) {
-		Debug.LogError(method == null ? "no script on " + words[0] + " has " + words[1] + " with " + clickArgs.Length + " args" : (e.InnerException ?? e).Message);
+		Debug.LogError((e.InnerException ?? e).Message);
 	}
 	for (int frame = 0; frame < 100; frame++) {
 		MonoBehaviour.RunFrame(0.02f);

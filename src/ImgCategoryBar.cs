@@ -11,6 +11,7 @@ public class ImgCategoryBar : MonoBehaviour {
 
 	Image img;
 	bool isClose, isPlay;
+	Coroutine playAni;
 
 	private void Awake() {
 		img = GetComponent<Image>();
@@ -22,12 +23,14 @@ public class ImgCategoryBar : MonoBehaviour {
 			//프로시저를 연다.
 			isClose = false;
 			isPlay = true;
-			StartCoroutine(PlayAniCloseCategory());
+			StopPlayAni();
+			playAni = StartCoroutine(PlayAniCloseCategory());
 		}
 		else {
 			isClose = true;
 			isPlay = true;
-			StartCoroutine(PlayAniOpenCategory());
+			StopPlayAni();
+			playAni = StartCoroutine(PlayAniOpenCategory());
 		}
 	}
 
@@ -37,9 +40,17 @@ public class ImgCategoryBar : MonoBehaviour {
 	public void SetCloseCategory() {
 		if (isClose) {
 			isClose = false;
+			StopPlayAni();
 			Vector3 movePos = img.rectTransform.anchoredPosition;
 			movePos.x = 87;
 			img.rectTransform.anchoredPosition = movePos;
+		}
+	}
+
+	// A slide still running would fight the new position.
+	void StopPlayAni() {
+		if (playAni != null) {
+			StopCoroutine(playAni);
 		}
 	}
 

@@ -12,6 +12,7 @@ public class ImgGachaItemBg : MonoBehaviour {
 	[SerializeField] float speed = 1;
 	bool isFirst = true;
 	int selectIndex = 1;
+	Coroutine playAni;
 
 	/// <summary>
 	/// Hides both choices until the fade ends, so nothing can be picked mid-animation.
@@ -20,7 +21,11 @@ public class ImgGachaItemBg : MonoBehaviour {
 		SetHiddenGachaItem();
 		isFirst = true;
 		isPlay = true;
-		StartCoroutine(PlayAniColorAlpha(sprGachaItemIcon1, sprGachaItemIcon2));
+		// A fade still running would show the old icons early.
+		if (playAni != null) {
+			StopCoroutine(playAni);
+		}
+		playAni = StartCoroutine(PlayAniColorAlpha(sprGachaItemIcon1, sprGachaItemIcon2));
 	}
 
 	IEnumerator PlayAniColorAlpha(Sprite sprGachaItemIcon1, Sprite sprGachaItemIcon2) {

@@ -226,6 +226,11 @@ public class GameTests {
 		ImgCategoryBar bar = Load<ImgCategoryBar>();
 		RectTransform rect = GameObject.Find("ImgCategoryBar").transform;
 		bar.SetCloseOpenCategory();
+		Frames(0.1f);
+		bar.SetCloseOpenCategory();
+		Frames(1);
+		Assert.Equal(87, rect.anchoredPosition.x);
+		bar.SetCloseOpenCategory();
 		Assert.Equal(87 - 180 * Math.Sin(7.2 * Math.PI / 180), rect.anchoredPosition.x, 3);
 		Frames(1);
 		Assert.Equal(-87, rect.anchoredPosition.x);
@@ -236,6 +241,10 @@ public class GameTests {
 		bar.SetCloseOpenCategory();
 		Frames(1);
 		bar.SetCloseCategory();
+		Assert.Equal(87, rect.anchoredPosition.x);
+		bar.SetCloseOpenCategory();
+		bar.SetCloseCategory();
+		Frames(1);
 		Assert.Equal(87, rect.anchoredPosition.x);
 	}
 
@@ -276,6 +285,8 @@ public class GameTests {
 		ImgGachaItemBg gacha = Load<ImgGachaItemBg>();
 		Image background = GameObject.Find("ImgGachaItemBg/imgGachaItemBg").GetComponent<Image>();
 		string[] items = { "ImgGachaItemBg/btnGachaItem1", "ImgGachaItemBg/btnGachaItem2" };
+		gacha.SetColorAlpha(new Sprite("old1", 50, 50), new Sprite("old2", 60, 60));
+		Frames(0.5f);
 		gacha.SetColorAlpha(new Sprite("item1", 50, 50), new Sprite("item2", 60, 60));
 		Frames(0.5f);
 		Assert.InRange(background.color.a, 0.4f, 0.6f);

@@ -101,13 +101,22 @@ namespace UnityEngine {
 			GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)?.Invoke(this, null);
 		}
 
-		public void StartCoroutine(IEnumerator routine) {
+		public Coroutine StartCoroutine(IEnumerator routine) {
 			Resume(routine);
+			return new Coroutine { routine = routine };
+		}
+
+		public void StopCoroutine(Coroutine coroutine) {
+			routines.RemoveAll(entry => entry.routine == coroutine.routine);
 		}
 
 		public void Invoke(string methodName, float time) {
 			invokes.Add((now + time, methodName, this));
 		}
+	}
+
+	public class Coroutine {
+		internal IEnumerator routine;
 	}
 
 	public class WaitForSeconds {

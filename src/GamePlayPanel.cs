@@ -223,8 +223,7 @@ public class GamePlayPanel : MonoBehaviour {
 
 	void SetScrView(ScrollRect scrollRect, int length, int type, string[] itemName, int[] itemCount, int[] itemPrice, int[] itemPaymentOption, int[] itemStatus, int itemStatusBeginIndex, Sprite[] sprItemThumb) {
 		Debug.Log("ItemStatus Length : " + itemStatus.Length);
-		int buttonCount = btnCategoryList.Count;
-		for (int i = 0; i < buttonCount; i++) {
+		for (int i = 0; i < btnCategoryList.Count; i++) {
 			Button btn = btnCategoryList[i];
 			// Buttons past length are hidden instead of destroyed, so the pool is reused across
 			// categories.
